@@ -13,6 +13,12 @@ public class JobTests
         Application.Open(Host.Build, level);
     }
 
+    static void Click(int level, string point)
+    {
+        Open(level);
+        Host.Step("click " + point);
+    }
+
     static bool Shows(string text) => GUI.drawn.Any(d => d.Contains("\"" + text + "\""));
 
     static GameObject[] All(params string[] names) => Application.scene.Where(o => names.Contains(o.name)).ToArray();
@@ -20,41 +26,34 @@ public class JobTests
     [Fact]
     public void MainMenu()
     {
-        Open(0);
-        Host.Step("click 10 10");
+        Click(0, "10 10");
         Assert.True(Shows("Menu") && Application.loadedLevel == 0 && !Application.hasQuit);
         Time.timeScale = 0f;
         Host.Step("click 512 319");
         Assert.Equal(1, Application.loadedLevel);
         Assert.Equal(1f, Time.timeScale);
-        Open(0);
-        Host.Step("click 512 349");
+        Click(0, "512 349");
         Assert.Equal(2, Application.loadedLevel);
-        Open(0);
-        Host.Step("click 512 379");
+        Click(0, "512 379");
         Assert.True(Application.hasQuit);
     }
 
     [Fact]
     public void Instructions()
     {
-        Open(2);
-        Host.Step("click 512 409");
+        Click(2, "512 409");
         Assert.True(Shows("W - Forward") && Shows("Escape - Pause"));
         Assert.Equal(0, Application.loadedLevel);
-        Open(2);
-        Host.Step("click 512 379");
+        Click(2, "512 379");
         Assert.Equal(1, Application.loadedLevel);
-        Open(2);
-        Host.Step("click 512 439");
+        Click(2, "512 439");
         Assert.True(Application.hasQuit);
     }
 
     [Fact]
     public void MusicPlaysAndLivesThroughLoads()
     {
-        Open(0);
-        Host.Step("click 512 319");
+        Click(0, "512 319");
         var source = GameObject.Find("Music").GetComponent<AudioSource>();
         Assert.True(source.isPlaying && source.loop && source.clip.name == "Music");
     }
