@@ -8,7 +8,7 @@ public static class Host
     public static void Main()
     {
         Application.Open(Build, 0);
-        for (string line = ""; line != null && !Application.hasQuit; line = Console.ReadLine())
+        for (string line = ""; line != null; line = Application.hasQuit ? null : Console.ReadLine())
         {
             Step(line);
             foreach (var drawn in GUI.drawn)
