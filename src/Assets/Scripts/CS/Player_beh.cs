@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -79,8 +78,7 @@ public class Player_beh : MonoBehaviour
         {
             GameObject gameObject = (GameObject) Instantiate(laserObj);
             gameObject.transform.position = transform.position;
-            Physics.IgnoreCollision((Collider) RuntimeServices.Coerce(gameObject.collider, typeof (Collider)),
-                                    (Collider) RuntimeServices.Coerce(collider, typeof (Collider)));
+            Physics.IgnoreCollision(gameObject.collider, collider);
             Vector3 vector = theCamera.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y,
                                                                       theCamera.transform.position.y));
             Vector3 normalized = vector - transform.position;

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -9,8 +8,8 @@ public class ScoresLives_beh : MonoBehaviour
 
     public virtual void OnGUI()
     {
-        GUI.Box(new Rect(Screen.width/2 - 35, 25f, 100f, 20f), RuntimeServices.op_Addition("Score: ", (object) Lazer_beh.score));
-        GUI.Box(new Rect(Screen.width/2 - 35, 45f, 100f, 20f), RuntimeServices.op_Addition("Lives: ",(object) Player_beh.lives));
+        GUI.Box(new Rect(Screen.width/2 - 35, 25f, 100f, 20f), "Score: " + Lazer_beh.score);
+        GUI.Box(new Rect(Screen.width/2 - 35, 45f, 100f, 20f), "Lives: " + Player_beh.lives);
         if (Player_beh.gameOver)
         {
             GUI.Box(new Rect(Screen.width/2 - 55, Screen.height/2 - 150, 300f, 100f), "Game Over!", guiStyle);

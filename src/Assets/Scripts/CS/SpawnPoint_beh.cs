@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -44,7 +43,7 @@ public class SpawnPoint_beh : MonoBehaviour
 
     public virtual void StartSpawner()
     {
-       print(RuntimeServices.op_Addition("StartSpawn =", (object) spawnInterval));
+        print("StartSpawn =" + spawnInterval);
         InvokeRepeating("SpawnObject", 0f, spawnInterval);
         spawning = true;
     }
