@@ -6,10 +6,6 @@ public class Lazer_beh : MonoBehaviour
 {
     public static int score;
 
-    static Lazer_beh()
-    {
-    }
-
     public virtual void OnTriggerEnter(Collider collision)
     {
         string _switch1 = collision.gameObject.name;
