@@ -8,13 +8,13 @@ public class Lazer_beh : MonoBehaviour
 
     public virtual void OnTriggerEnter(Collider collision)
     {
-        string _switch1 = collision.gameObject.name;
-        if (_switch1 == "Enemy(Clone)")
+        string hitName = collision.gameObject.name;
+        if (hitName == "Enemy(Clone)")
         {
             Destroy(collision.gameObject);
             score += 1;
         }
-        else if (_switch1 == "Wall")
+        else if (hitName == "Wall")
         {
             Destroy(gameObject);
         }

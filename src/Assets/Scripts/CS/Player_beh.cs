@@ -76,45 +76,44 @@ public class Player_beh : MonoBehaviour
     {
         if (Input.GetMouseButton(0) || Input.GetButton("Shoot"))
         {
-            GameObject gameObject = (GameObject) Instantiate(laserObj);
-            gameObject.transform.position = transform.position;
-            Physics.IgnoreCollision(gameObject.collider, collider);
-            Vector3 vector = theCamera.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y,
+            GameObject laser = (GameObject) Instantiate(laserObj);
+            laser.transform.position = transform.position;
+            Physics.IgnoreCollision(laser.collider, collider);
+            Vector3 target = theCamera.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y,
                                                                       theCamera.transform.position.y));
-            Vector3 normalized = vector - transform.position;
+            Vector3 normalized = target - transform.position;
             normalized.Normalize();
-            gameObject.rigidbody.velocity = normalized*bulletSpeed;
-            float z;
-            z = !(normalized.z >= 0)
+            laser.rigidbody.velocity = normalized*bulletSpeed;
+            float angle = !(normalized.z >= 0)
                     ? Vector3.Angle(normalized, new Vector3(1f, 0f, 0f))
                     : Vector3.Angle(normalized, new Vector3(-1f, 0f, 0f));
-            gameObject.transform.Rotate(new Vector3(0f, z, 0f));
+            laser.transform.Rotate(new Vector3(0f, angle, 0f));
         }
     }
 
     public virtual IEnumerator OnTriggerEnter(Collider collision)
     {
-        string _switch1 = collision.gameObject.name;
+        string hitName = collision.gameObject.name;
 
-        if (_switch1 == "Enemy(Clone)")
+        if (hitName == "Enemy(Clone)")
         {
             UpdateLives();
         }
-        else if (_switch1 == "Wall")
+        else if (hitName == "Wall")
         {
             WallCollide();
         }
-        else if (_switch1 == "FastGunSpeed(Clone)")
+        else if (hitName == "FastGunSpeed(Clone)")
         {
             Destroy(collision.gameObject);
             GunPowerUp();
         }
-        else if (_switch1 == "SlowEnemies(Clone)")
+        else if (hitName == "SlowEnemies(Clone)")
         {
             Destroy(collision.gameObject);
             SlowEnemies();
         }
-        else if (_switch1 == "Invincibility(Clone)")
+        else if (hitName == "Invincibility(Clone)")
         {
             Destroy(collision.gameObject);
             Vector3 position = transform.position;
@@ -201,15 +200,15 @@ public class Player_beh : MonoBehaviour
 
     public virtual IEnumerator Die()
     {
-        Vector3 vector = UnityEngine.Random.insideUnitCircle*10f;
+        Vector3 spawnPos = UnityEngine.Random.insideUnitCircle*10f;
         isAlive = false;
         StopBullets();
         bulletFrequency = 0.3f;
         Enemy_beh.enemySpeed = 10;
-        transform.position = new Vector3(vector.x, 10f, vector.z);
+        transform.position = new Vector3(spawnPos.x, 10f, spawnPos.z);
         renderer.enabled = false;
         yield return new WaitForSeconds(2f);
-        StartCoroutine(ReSpawn(vector));
+        StartCoroutine(ReSpawn(spawnPos));
     }
 
     public virtual IEnumerator ReSpawn(Vector3 spawnPos)
